@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ElkFactory : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+    /// <summary>
+    /// Spawns one Elk prefab instance. The reference is not kept.
+    /// </summary>
+    public static void CreateElk() {
+        GameObject elk = (GameObject) Instantiate(Resources.Load<GameObject>("Elk"));
+    }
+
+	void Update () {
+	
+	} 
+}
