@@ -544,6 +544,7 @@ public class Game : MScene
 		getButton("PauseBtn").enable = false;
 		GameObject o = (GameObject) Instantiate(finish);
 		MFinish pop = o.GetComponent<MFinish>();
+		pop.text = text;
 	}
 	
 	private void Complete(bool complete, int stars)

@@ -59,7 +59,7 @@ public class MSlider : MUIComponent {
                     float vpos = Mathf.Max (1, maxPos + delta);
                     
                     // E.g. fillWidth 200 and delta 50 give vpos 150 and value 0.75.
-                    _value = Mathf.Max (0, Mathf.Min (1, vpos / fillWidth));
+                    _value = Mathf.Max (0, Mathf.Min (1, (maxPos + delta) / fillWidth));
 
                     Rect rFill = new Rect (0, 0, vpos, fillHeight);  
                     if(point!=null){
