@@ -43,9 +43,9 @@ public static class Scenes
     }
 
     /// <summary>A sprite with a collider and the touchable component T.</summary>
-    private static T Touchable<T>(string name, float x, float y, int width, int height, Transform parent = null) where T : Component
+    private static T Touchable<T>(string name, float x, float y, int width, int height, Transform parent = null, float z = 0) where T : Component
     {
-        GameObject go = Image(name, x, y, width, height, parent);
+        GameObject go = Image(name, x, y, width, height, parent, z);
         go.AddComponent<BoxCollider2D>();
         return go.AddComponent<T>();
     }
@@ -150,7 +150,8 @@ public static class Scenes
         game.pause = Resources.Load<GameObject>("Pause");
         game.finish = Resources.Load<GameObject>("Finish");
         Make("Paths", 0, 0).AddComponent<iTweenPath>().pathName = "BirdPath";
-        Touchable<MButton>("PauseBtn", 8.2f, 4.4f, 80, 80);
+        // The buttons of the game's bar sit in front of the birds.
+        Touchable<MButton>("PauseBtn", 8.2f, 4.4f, 80, 80, null, -0.5f);
         Text("ScoreLabel", -7.5f, 4.4f, "0");
         Text("TimeLabel", 0, 4.4f, "");
         Image("MoneyImg", -5, 4.4f, 60, 60);
@@ -163,13 +164,13 @@ public static class Scenes
         for (int i = 0; i < guns.Length; i++)
         {
             float x = -8 + 1.3f * i;
-            GunScript gun = Touchable<GunScript>(guns[i], x, -4.3f, 100, 100);
+            GunScript gun = Touchable<GunScript>(guns[i], x, -4.3f, 100, 100, null, -0.5f);
             gun.gameObject.AddComponent<MSprite>();
             gun.gunfield = Picture(guns[i] + "Field", x, -4.3f, 120, 120, null, 1);
             gun.gunfieldammo = Text(guns[i] + "AmmoLabel", x, -3.6f, ammo[i]);
             gun.gunfieldammo.AddComponent<MSprite>();
         }
-        GranadeScript granade = Touchable<GranadeScript>("Granade", 7.5f, -4.1f, 120, 120);
+        GranadeScript granade = Touchable<GranadeScript>("Granade", 7.5f, -4.1f, 120, 120, null, -0.5f);
         granade.GranadePlate = Image("GranadePlate", 0, 0, 130, 130, granade.transform, 1);
         granade.Shadow = Image("Shadow", 0, 0, 120, 120, granade.transform).GetComponent<SpriteRenderer>();
         granade.GranadeLabel = Text("GranadeLabel", 0, -0.8f, "", granade.transform);
@@ -192,7 +193,7 @@ public static class Scenes
         }
         Touchable<MButton>("CloseBtn", 4.4f, 2.5f, 80, 80, plate.transform);
         plate.SetActive(false);
-        Touchable<AdvanceShopScript>("AdvanceShop", 6.8f, 4.4f, 120, 80).ShopPlate = plate;
+        Touchable<AdvanceShopScript>("AdvanceShop", 6.8f, 4.4f, 120, 80, null, -0.5f).ShopPlate = plate;
     }
 
     private static void Prefabs()
