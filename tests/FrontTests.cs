@@ -69,7 +69,7 @@ public class FrontTests
         MLevelButton[] tiles = UnityEngine.Object.FindObjectsOfType<MLevelButton>();
         Assert.Equal(24, tiles.Length);
         for (int i = 0; i < 24; i++)
-            Assert.Equal((i + 1).ToString(), tiles[i].GetComponentInChildren<MLabel>().text);
+            Assert.Equal((i + 1).ToString(), ((MLabel)tiles[i].GetComponentInChildren(typeof(MLabel))).text);
         Assert.True(tiles[0].transform.FindChild("Star2").GetComponent<Renderer>().enabled);
         Assert.False(tiles[0].transform.FindChild("Star3").GetComponent<Renderer>().enabled);
         Assert.True(tiles[2].enable);

@@ -23,7 +23,7 @@ namespace UnityEngine
         private static List<Component> asleep = new List<Component>();
         private static HashSet<Component> started = new HashSet<Component>();
         private static List<Object> destroying = new List<Object>();
-        private static List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>> invokes = new List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>>();
+        private static List<Pending> invokes = new List<Pending>();
         private static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         private static string loading;
         private static GameObject pressed;
@@ -219,18 +219,24 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>(Time.time + time, new KeyValuePair<MonoBehaviour, string>(target, method)));
+            invokes.Add(new Pending { due = Time.time + time, target = target, method = method });
         }
 
         private static void RunInvokes()
         {
-            foreach (var due in invokes.FindAll(i => i.Key <= Time.time + 0.0001f))
+            foreach (Pending call in invokes.FindAll(i => i.due <= Time.time + 0.0001f))
             {
-                invokes.Remove(due);
-                MonoBehaviour target = due.Value.Key;
-                if (objects.Contains(target.gameObject) && target.gameObject.components.Contains(target))
-                    Send(target, due.Value.Value);
+                invokes.Remove(call);
+                if (objects.Contains(call.target.gameObject) && call.target.gameObject.components.Contains(call.target))
+                    Send(call.target, call.method);
             }
+        }
+
+        private class Pending
+        {
+            public float due;
+            public MonoBehaviour target;
+            public string method;
         }
 
         /// <summary>The live components of the active scene objects, at this moment.</summary>

@@ -84,11 +84,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            return (T)GetComponentInChildren(typeof(T));
-        }
-
         public T[] GetComponentsInChildren<T>() where T : Component
         {
             return Array.ConvertAll(GetComponentsInChildren(typeof(T)), c => (T)c);
@@ -123,23 +118,16 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public void Invoke(string methodName, float time)
         {
@@ -192,8 +180,6 @@ namespace UnityEngine
 
         private static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public Transform FindChild(string name) { return children.Find(c => c.name == name); }
     }
 }

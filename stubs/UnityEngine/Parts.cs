@@ -11,9 +11,8 @@ using System.IO;
 namespace UnityEngine
 {
     /// <summary>An orthographic camera over Screen.width by Screen.height pixels.</summary>
-    public class Camera : Behaviour
+    public class Camera : Component
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         public static Camera main
@@ -97,7 +96,7 @@ namespace UnityEngine
     }
 
     /// <summary>Takes its object's sprite size when added; its box follows the object's position and lossyScale.</summary>
-    public class BoxCollider2D : Behaviour
+    public class BoxCollider2D : Component
     {
         public Vector2 size = new Vector2(1, 1);
 
@@ -139,7 +138,7 @@ namespace UnityEngine
     }
 
     /// <summary>No sound is made: the Player is told, by a printed "sound NAME", what starts to play.</summary>
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public AudioClip clip;
         public float volume = 1;
@@ -155,7 +154,7 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         private Dictionary<string, int> integers = new Dictionary<string, int>();
 
