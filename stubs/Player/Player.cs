@@ -50,6 +50,11 @@ public static class Player
                 Frame(false);
                 break;
             case "key":
+                if (rest != "escape")
+                {
+                    Engine.Print("unknown key: " + rest);
+                    break;
+                }
                 Input.key = KeyCode.Escape;
                 Frame(Input.pointerHeld);
                 break;
