@@ -37,9 +37,7 @@ namespace UnityEngine
         /// <summary>A new launch: no scene, no scenes or prefabs registered, PlayerPrefs read again.</summary>
         public static void Reset(TextWriter output)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null) Destroy(go);
-            FlushDestroys();
+            DestroyScene();
             Output = output;
             quit = false;
             sceneName = loading = null;
@@ -94,9 +92,7 @@ namespace UnityEngine
         /// <summary>Every scene object is destroyed, then the scene's builder makes the new one and its objects wake.</summary>
         public static void LoadScene(string name)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null) Destroy(go);
-            FlushDestroys();
+            DestroyScene();
             invokes.Clear();
             pressed = null;
             sceneName = name;
@@ -107,6 +103,14 @@ namespace UnityEngine
             List<Component> waking = asleep;
             asleep = new List<Component>();
             foreach (Component c in waking) Send(c, "Awake");
+        }
+
+        /// <summary>Every scene object is destroyed at once, its OnDestroy run.</summary>
+        private static void DestroyScene()
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null) Destroy(go);
+            FlushDestroys();
         }
 
         internal static void Wake(Component c)
@@ -227,8 +231,7 @@ namespace UnityEngine
             foreach (Pending call in invokes.FindAll(i => i.due <= Time.time + 0.0001f))
             {
                 invokes.Remove(call);
-                if (objects.Contains(call.target.gameObject) && call.target.gameObject.components.Contains(call.target))
-                    Send(call.target, call.method);
+                if (Attached(call.target)) Send(call.target, call.method);
             }
         }
 
@@ -243,15 +246,20 @@ namespace UnityEngine
         private static List<Component> Live()
         {
             List<Component> live = new List<Component>();
-            foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy) live.AddRange(go.components);
+            foreach (GameObject go in SceneObjects) live.AddRange(go.components);
             return live;
         }
 
         private static void Each(string message)
         {
             foreach (Component c in Live())
-                if (objects.Contains(c.gameObject) && c.gameObject.components.Contains(c)) Send(c, message);
+                if (Attached(c)) Send(c, message);
+        }
+
+        /// <summary>Still on its object, and the object still in the scene.</summary>
+        private static bool Attached(Component c)
+        {
+            return objects.Contains(c.gameObject) && c.gameObject.components.Contains(c);
         }
 
         private static void StartAll()
