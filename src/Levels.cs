@@ -158,5 +158,35 @@ public class Levels : MScene {
         Application.LoadLevel("Menu");
 	}
 
+	private float swipeStartX;
+
+	/// <summary>
+	/// A swipe wider than a fifth of the screen moves the camera one page, to the next for a swipe
+	/// to the left and to the one before for a swipe to the right; the page in view is the
+	/// background nearest the camera.
+	/// </summary>
+	protected override void OnUpdate() {
+		base.OnUpdate();
+        if (Input.GetMouseButtonDown(0))
+        {
+            swipeStartX = Input.mousePosition.x;
+        }
+        else if (Input.GetMouseButtonUp(0) && Mathf.Abs(Input.mousePosition.x - swipeStartX) > Screen.width / 5.0f)
+        {
+            GameObject[] pages = { back, back1, back2 };
+            Transform cam = GameObject.Find("Main Camera").transform;
+            int page = 0;
+            for (int i = 1; i < pages.Length; i++)
+            {
+                if (Mathf.Abs(pages[i].transform.position.x - cam.position.x) < Mathf.Abs(pages[page].transform.position.x - cam.position.x))
+                {
+                    page = i;
+                }
+            }
+            page = Mathf.Clamp(page + (Input.mousePosition.x < swipeStartX ? 1 : -1), 0, pages.Length - 1);
+            cam.position = new Vector3(pages[page].transform.position.x, pages[page].transform.position.y, -10);
+        }
+	}
+
   
 }

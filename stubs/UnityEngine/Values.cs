@@ -78,6 +78,7 @@ namespace UnityEngine
         public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Abs(float f) { return Math.Abs(f); }
+        public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
     }
 
     public static class Random
