@@ -109,4 +109,35 @@ public class FrontTests
         Assert.Equal(view.x + view.width * 47 / 48, tiles[23].x, 3);
         Assert.Contains("scene Menu", run.Run("key escape"));
     }
+
+    [Fact]
+    public void SwipeTurnsThePageWithinTheThreePages_ShortDragDoesNot()
+    {
+        Launch run = new Launch();
+        MApplication.instance.profile.isFirstTime = false;
+        MApplication.instance.profile.levels = 24;
+        Func<string, float> page = name => GameObject.Find(name).transform.position.x;
+        // A horizontal drag through the camera's centre, dx world units long (72 pixels a unit).
+        Action<float> drag = dx =>
+        {
+            float x = Camera.main.transform.position.x;
+            run.Run(string.Format(CultureInfo.InvariantCulture, "press {0} 0", x - dx / 2), string.Format(CultureInfo.InvariantCulture, "move {0} 0", x + dx / 2), "release");
+        };
+        run.Run("tap PlayBtn");
+        drag(-12);
+        Assert.Equal(page("Back1"), Camera.main.transform.position.x);
+        drag(-12);
+        Assert.Equal(page("Back2"), Camera.main.transform.position.x);
+        drag(-12);
+        drag(3);
+        Assert.Equal(page("Back2"), Camera.main.transform.position.x);
+        MLevelButton tile17 = UnityEngine.Object.FindObjectsOfType<MLevelButton>()[16];
+        Assert.Contains("scene Game", run.Run("tap " + At(tile17.transform)));
+        Assert.Equal(16, MApplication.instance.currentLevel);
+
+        run.Run("wait 0.5", "key escape", "tap MenuBtn", "tap PlayBtn", "show");
+        Assert.Equal(page("Back2"), Camera.main.transform.position.x);
+        drag(12);
+        Assert.Equal(page("Back1"), Camera.main.transform.position.x);
+    }
 }
