@@ -461,9 +461,9 @@ public class Game : MScene
 		// Precedence makes this (timecount % 50) * 2, so it is zero only on the tick that starts a
 		// new second. For example, timecount 3725 gives 25 * 2 = 50, and 3700 gives 0.
 		int ccount = timecount%50*2;
-		// This is the whole seconds left, taken modulo 60. For example, timecount 3725 gives 3700
-		// / 50 = 74, and 74 % 60 = 14, shown as "14".
-		int stimecount = (timecount-timecount%50)/50%60;
+		// This is the whole seconds left. For example, timecount 3725 gives 3700 / 50 = 74, shown
+		// as "74".
+		int stimecount = (timecount-timecount%50)/50;
 
 		GameObject.Find("TimeLabel").GetComponent<TextMesh>().text = stimecount.ToString("D2");
 

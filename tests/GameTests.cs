@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,11 @@ public class GameTests
         Assert.Contains("sound Music", printed);
         Assert.Contains("sound ambience", printed);
         Assert.Equal("31", Text("TimeLabel"));
+
+        // A clock of a minute or more counts down whole seconds, not the seconds past the minute.
+        typeof(Game).GetField("timecount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, 50 * 74);
+        run.Run("wait 1");
+        Assert.Equal("73", Text("TimeLabel"));
     }
 
     [Fact]
