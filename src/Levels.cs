@@ -73,7 +73,7 @@ public class Levels : MScene {
 	/// <summary>
 	/// btns is filled row by row, so index i * cols + j is the zero-based level id and the label
 	/// shows id + 1. For example, with cols 4, row 1 column 2 is level 6, labelled "7". Tile j of
-	/// every row is parented to the scene object Point j.
+	/// every row is parented to the scene object Point j, where there is one.
 	/// </summary>
 	private void showBtns() {
 		btns = new List<GameObject>();
@@ -92,7 +92,7 @@ public class Levels : MScene {
                 {
                     tileInst = Instantiate(tile, new Vector3(100, 100), Quaternion.identity) as GameObject;
                 }
-                tileInst.transform.parent = GameObject.Find("Point" + j).transform;
+                if (GameObject.Find("Point" + j) != null) tileInst.transform.parent = GameObject.Find("Point" + j).transform;
                 MLevelButton btn = tileInst.GetComponent(typeof(MLevelButton)) as MLevelButton; 
                 
                 int star = MApplication.instance.profile.getStars(i * cols + j);

@@ -56,6 +56,12 @@ public class FrontTests
         Assert.Equal(0, MSound.volume);
         Assert.Equal(0.5f, Launch.Get<MButton>("SoundBtn").alpha);
         Assert.Equal(0, new BaseProfile().soundVolume);
+
+        // Set vertical, the knob follows a drag one unit up: three quarters of the 4-unit fill.
+        Launch.Get<MSlider>("MusicSlider").is_vertical = true;
+        run.Run("press MusicSlider", "move 1.5 0.5", "release");
+        Assert.Equal(0.75f, MMusic.volume, 2);
+        Assert.Equal(1, Launch.Get<MSlider>("MusicSlider").point.transform.localPosition.y, 2);
     }
 
     [Fact]
