@@ -10,6 +10,8 @@ public class MSlider : MUIComponent {
     private Transform pointT;
     private float fillWidth,fillHeight;
     private float _value;
+    // The last cropped fill this slider made; each new crop destroys it.
+    private Sprite fillSprite;
 
     /// <summary>
     /// The fill draws one sorting order above the slider's own renderer, on the same layer.
@@ -24,7 +26,7 @@ public class MSlider : MUIComponent {
         // later crops are measured against it.
         fillWidth = fill.sprite.rect.width;
         fillHeight = fill.sprite.rect.height;
-        pointT = point.transform;
+        if (point != null) pointT = point.transform;
         // A zero or negative DefaultValue leaves the fill sprite uncropped.
         if(DefaultValue>0){
            value = DefaultValue;
@@ -43,7 +45,8 @@ public class MSlider : MUIComponent {
             if(point!=null){pointT.localPosition = new Vector2((rFill.xMax - fillWidth * 0.5f)/100.0f,0);}
             // Pivot 0.5/value lands on the full sprite's centre, so the crop stays left-aligned:
             // 0.5 / 0.25 = 2, and 2 times 50 pixels = 100.
-            fill.sprite = Sprite.Create(fill.sprite.texture,
+            Destroy(fillSprite);
+            fill.sprite = fillSprite = Sprite.Create(fill.sprite.texture,
                                         rFill,
                                         new Vector2(_value>0?0.5f / _value:0,0.5f));
         }
@@ -90,19 +93,21 @@ public class MSlider : MUIComponent {
                         rightarrow.enabled = true;
                     }
 
-                    fill.sprite = Sprite.Create(fill.sprite.texture,
+                    Destroy(fillSprite);
+                    fill.sprite = fillSprite = Sprite.Create(fill.sprite.texture,
                                                 rFill,
                                                 new Vector2 (maxPos / vpos, 0.5f));
                 }else{
                     float maxPos = fillWidth * 0.5f;
                     float delta = Mathf.Min(maxPos, Mathf.Max(-maxPos, pos.y / transform.lossyScale.y / MApplication.instance.scaleFactor));
                     float vpos = Mathf.Max(1, maxPos + delta);
-                    _value = Mathf.Max(0, Mathf.Min(1, vpos / fillWidth));
+                    _value = Mathf.Max(0, Mathf.Min(1, (maxPos + delta) / fillWidth));
                     
                     Rect rFill = new Rect(0, 0, vpos,  fillHeight);  
-                    if(point!=null)point.transform.localPosition = new Vector3(0,(rFill.yMax - fillHeight * 0.5f)/100.0f);
+                    if(point!=null)point.transform.localPosition = new Vector3(0,(rFill.xMax - fillWidth * 0.5f)/100.0f);
                     
-                    fill.sprite = Sprite.Create(fill.sprite.texture,
+                    Destroy(fillSprite);
+                    fill.sprite = fillSprite = Sprite.Create(fill.sprite.texture,
                                                 rFill,
                                                 new Vector2(maxPos / vpos, 0.5f));
                 }

@@ -71,7 +71,10 @@ public class FrontTests
         MApplication.instance.profile.isFirstTime = false;
         MApplication.instance.profile.levels = 2;
         MApplication.instance.profile.setStars(0, 2);
-        run.Run("tap PlayBtn", "show");
+        // A column without its Point object still gets its tiles.
+        run.Run("tap PlayBtn");
+        GameObject.Find("Point3").SetActive(false);
+        run.Run("show");
         MLevelButton[] tiles = UnityEngine.Object.FindObjectsOfType<MLevelButton>();
         Assert.Equal(24, tiles.Length);
         for (int i = 0; i < 24; i++)
