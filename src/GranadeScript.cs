@@ -13,6 +13,8 @@ public class GranadeScript : MonoBehaviour {
     private float ShadowHeight;
 
     private float shadowValue = 1f;
+    // The last cropped shadow this button made; each new crop destroys it.
+    private Sprite shadowSprite;
 
 	// Use this for initialization
 	void Start () {
@@ -31,10 +33,11 @@ public class GranadeScript : MonoBehaviour {
         {
             shadowValue -= 0.002f;
             Rect newShadow = new Rect( 0f, 0f, ShadowWidth, Mathf.Max(1f, shadowValue * ShadowHeight));
-            // A pivot of 0.5 / shadowValue keeps the pivot on the texture's original centre row,
-            // so the shadow shrinks from the top. For example, at 0.5 the pivot is 1.0, the top of
-            // the half-height rect.
-            Shadow.sprite = Sprite.Create(Shadow.sprite.texture, newShadow, new Vector2(0.5f, shadowValue > 0f ? 0.5f / shadowValue : 0f));
+            // A pivot of half the full height over the rect's height keeps the pivot on the
+            // texture's original centre row, so the shadow shrinks from the top. For example, at
+            // 0.5 the pivot is 1.0, the top of the half-height rect.
+            Destroy(shadowSprite);
+            Shadow.sprite = shadowSprite = Sprite.Create(Shadow.sprite.texture, newShadow, new Vector2(0.5f, 0.5f * ShadowHeight / newShadow.height));
         }
     }
 
@@ -45,7 +48,8 @@ public class GranadeScript : MonoBehaviour {
     {
         shadowValue = 0.001f;
         Rect newShadow = new Rect(0f, 0f, ShadowWidth, Mathf.Max(1f, shadowValue * ShadowHeight));
-        Shadow.sprite = Sprite.Create(Shadow.sprite.texture, newShadow, new Vector2(0.5f, shadowValue > 0f ? 0.5f / shadowValue : 0f));
+        Destroy(shadowSprite);
+        Shadow.sprite = shadowSprite = Sprite.Create(Shadow.sprite.texture, newShadow, new Vector2(0.5f, 0.5f * ShadowHeight / newShadow.height));
     }
 
 	void OnMouseDown() {
