@@ -112,7 +112,7 @@ public class BirdScript : MonoBehaviour {
         }
 
 		// The upper bounds are exclusive, so RandomSize is 0 or 1 and RandomPath is 0 to 5.
-		Random = new System.Random ();
+		Random = new System.Random ((int)(UnityEngine.Random.value * int.MaxValue));
 		int RandomSize = Random.Next (0, 2);
 		int RandomPath = Random.Next (0, 6);
 		float RandomY = UnityEngine.Random.value;
