@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// One flying bird. RunBird picks its look, stats, sound, side and route. Each tap removes a life,

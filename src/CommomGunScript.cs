@@ -1,9 +1,6 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class CommomGunScript : MonoBehaviour {
-
-    static Dictionary<string, int> bt;
 
     /// <summary>
     /// The revolver is selected when the scene starts.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// One gun button, with the gun chosen by the object's name. GetGunInfo 0 shows it half
@@ -11,8 +10,6 @@ public class GunScript : MonoBehaviour {
     public GameObject gunfieldammo;
 
 
-    static Dictionary<string, int> bu;
-    static Dictionary<string, int> bv;
     void Start () {
         init();	
 	}
