@@ -94,11 +94,11 @@ public class BaseProfile  {
                 PlayerPrefs.SetInt("isFirstTime", 0);
                 save();
             }
-            return PlayerPrefs.GetInt("isFirstTime") == 0 ? true : false;
+            return PlayerPrefs.GetInt("isFirstTime") == 0;
         }
         set
         {
-            PlayerPrefs.SetInt("isFirstTime", value == true ? 0 : 1);
+            PlayerPrefs.SetInt("isFirstTime", value ? 0 : 1);
             save();
         }
     }

@@ -10,7 +10,7 @@ public class ElkFactory : MonoBehaviour {
     /// Spawns one Elk prefab instance. The reference is not kept.
     /// </summary>
     public static void CreateElk() {
-        GameObject elk = (GameObject) Instantiate(Resources.Load<GameObject>("Elk"));
+        Instantiate(Resources.Load<GameObject>("Elk"));
     }
 
 	void Update () {

@@ -485,7 +485,7 @@ public class Game : MScene
 			// Birds get slower with the level and through the level. At level 14 with 10 items,
 			// the first bird gets 5 - 2 * 0.82 = 3.36 and the last gets 5 - 2 * 1.0 = 3.0. At
 			// level 0 every bird gets 5.0.
-			float speed = 5.0f  - (MApplication.instance.currentLevel/7f)*(0.8f + 0.2f * ((float)(birdnumber + 1) / (float)info.items.Count));
+			float speed = 5.0f  - (MApplication.instance.currentLevel/7f)*(0.8f + 0.2f * ((float)(birdnumber + 1) / info.items.Count));
 
 			BirdCreation(info.items[birdnumber].birdtype, speed, capped);
 		}
@@ -532,8 +532,7 @@ public class Game : MScene
 		if (MPopup.shown) return;
 		Pause_not_Finish = true;        
 		getButton("PauseBtn").enable = false;
-		GameObject o = (GameObject) Instantiate(pause);
-		MPause pop = o.GetComponent<MPause>();		
+		Instantiate(pause);
 	}
 	
 	private void showFinish(string text){

@@ -10,7 +10,7 @@ public class HelicopterFactory : MonoBehaviour {
     /// Spawns one ArmedHelicopter prefab instance. The reference is not kept.
     /// </summary>
     public static void CreateHelicopter() {
-        GameObject elk = (GameObject) Instantiate(Resources.Load<GameObject>("ArmedHelicopter"));
+        Instantiate(Resources.Load<GameObject>("ArmedHelicopter"));
     }
 
 	void Update () {

@@ -77,9 +77,6 @@ public class Levels : MScene {
 	/// </summary>
 	private void showBtns() {
 		btns = new List<GameObject>();
-		float width = getButton("BackBtn").height * 1.1f;
-        float tile_w = MApplication.instance.worldViewArea.width / cols;
-        float tile_h = (MApplication.instance.worldViewArea.height - width) / raws;
         for (int i = 0; i < raws; i++)
         {
             for (int j = 0 ; j < cols; ++j) {
