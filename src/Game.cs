@@ -12,9 +12,9 @@ public class Game : MScene
 	
 	public int currentGun = 1;
 	
-	private int revolverDelayMillisec = 2;
-	private int MashineGunfrequencyMillisec = 2;
-	private int ChopperfrequencyMillisec = 1;
+	private int revolverDelay = 2;
+	private int MashineGunInterval = 2;
+	private int ChopperInterval = 1;
 	
 	private int chargetimer = 100;
 	private int RevolverAmmoAmount = 6;
@@ -33,7 +33,7 @@ public class Game : MScene
 	LevelInfo info;
 	int revolverTimer = 0;
 	bool isAutomateGunTouchPressed = false;
-	int chargeTimeMillisec = 0;
+	int chargeTime = 0;
 	bool Pause_not_Finish = true;
 
     protected override void InitGui ()
@@ -277,16 +277,16 @@ public class Game : MScene
         chargetimer++;
 
         // chargetimer counts Update frames. After recharge() sets it to 0, input is ignored for
-        // chargeTimeMillisec * 5 frames, for example 3 * 5 = 15 for the revolver. At the start it
+        // chargeTime * 5 frames, for example 3 * 5 = 15 for the revolver. At the start it
         // is 100 and the charge time is 0, so nothing is blocked.
-        if (chargetimer < (chargeTimeMillisec * 5))
+        if (chargetimer < (chargeTime * 5))
         {
             return;
         }
 
         // chargetimer rises by one from 0, so this matches on exactly one frame, and the ammo is
         // refilled once per reload. The same frame already accepts a shot.
-        if (chargetimer == (chargeTimeMillisec*5))
+        if (chargetimer == (chargeTime*5))
         {
             refillThisGunAmmo();
         }
@@ -316,7 +316,7 @@ public class Game : MScene
             {
                 // The counter step decides the fire rate: the machine gun fires every 2 * 5 = 10
                 // frames and the chopper every 1 * 5 = 5 frames.
-                if (counter % ((currentGun == 4 ? MashineGunfrequencyMillisec : ChopperfrequencyMillisec) * 5) == 0)
+                if (counter % ((currentGun == 4 ? MashineGunInterval : ChopperInterval) * 5) == 0)
                 {
                     OnMouseDownHandler();
                 }
@@ -340,7 +340,7 @@ public class Game : MScene
 				case 1:  // revolver
                     // revolverTimer advances in FixedUpdate, so the revolver needs more than 2 * 5
                     // = 10 fixed steps between shots. The pistol has no such delay.
-                    if (revolverTimer > (revolverDelayMillisec * 5))
+                    if (revolverTimer > (revolverDelay * 5))
                     {                        
                         GameObject.Find("shot1").GetComponent<MSound>().play();
 						// The ammo count is kept only in the label text. The label must always
@@ -355,7 +355,7 @@ public class Game : MScene
 						GameObject.Find("PistolAmmoLabel").GetComponent<TextMesh>().text = (Convert.ToInt32(GameObject.Find("PistolAmmoLabel").GetComponent<TextMesh>().text) - 1).ToString();
                         if (bird != null) bird.OnBirdMouseDownHandler();
 					break; 
-                case 3: //RiffleGum
+                case 3: //Rifle
                     GameObject rifleShot = (GameObject)Instantiate(Resources.Load("RifleShot"));
                     Vector3 ob = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y));
                     rifleShot.transform.position = new Vector3(ob.x, ob.y);
@@ -368,7 +368,7 @@ public class Game : MScene
 						GameObject.Find("RifleAmmoLabel").GetComponent<TextMesh>().text = (Convert.ToInt32(GameObject.Find("RifleAmmoLabel").GetComponent<TextMesh>().text) - 1).ToString();
                         if (bird != null) bird.OnBirdMouseDownHandler();
                     break;
-                case 4: //MashinGun
+                case 4: //MashineGun
                     if (isAutomateGunTouchPressed)
                     {
 						GameObject.Find("shot4").GetComponent<MSound>().play();
@@ -421,11 +421,11 @@ public class Game : MScene
 		GameObject.Find("reload").GetComponent<MSound>().play();
         isAutomateGunTouchPressed = false;		
 		chargetimer = 0;
-		if (currentGun == 1) chargeTimeMillisec = 3;
-		if (currentGun == 2) chargeTimeMillisec = 4;
-		if (currentGun == 3) chargeTimeMillisec = 5;
-		if (currentGun == 4) chargeTimeMillisec = 7;
-		if (currentGun == 5) chargeTimeMillisec = 10;
+		if (currentGun == 1) chargeTime = 3;
+		if (currentGun == 2) chargeTime = 4;
+		if (currentGun == 3) chargeTime = 5;
+		if (currentGun == 4) chargeTime = 7;
+		if (currentGun == 5) chargeTime = 10;
 	}
 	
 	private BirdScript tryCircleRifleGunShot(){
@@ -433,11 +433,11 @@ public class Game : MScene
             for (int j = 0; j < 2; j++)
             {
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                Vector2 heightWidth = new Vector2(GameObject.Find("Sprite").GetComponent<MSprite>().width, GameObject.Find("Sprite").GetComponent<MSprite>().height);
+                Vector2 size = new Vector2(GameObject.Find("Sprite").GetComponent<MSprite>().width, GameObject.Find("Sprite").GetComponent<MSprite>().height);
                 // i and j take the values 0 and 1, so the four rays start at the touch point
                 // offset by plus or minus half the "Sprite" width and height. These are the
                 // corners of a box centred on the touch.
-                RaycastHit2D hit = Physics2D.Raycast(ray.origin + new Vector3(heightWidth.x * (-0.5f + i), heightWidth.y * (-0.5f + j)), ray.direction);
+                RaycastHit2D hit = Physics2D.Raycast(ray.origin + new Vector3(size.x * (-0.5f + i), size.y * (-0.5f + j)), ray.direction);
                 if (hit.collider != null && hit.collider.name == "Bird(Clone)") return hit.collider.gameObject.GetComponent<BirdScript>();
             }
 
@@ -460,7 +460,7 @@ public class Game : MScene
 
 		// Precedence makes this (timecount % 50) * 2, so it is zero only on the tick that starts a
 		// new second. For example, timecount 3725 gives 25 * 2 = 50, and 3700 gives 0.
-		int ccount = timecount%50*2;
+		int centiseconds = timecount%50*2;
 		// This is the whole seconds left. For example, timecount 3725 gives 3700 / 50 = 74, shown
 		// as "74".
 		int stimecount = (timecount-timecount%50)/50;
@@ -470,7 +470,7 @@ public class Game : MScene
         // Items are used strictly in order and at most one per second. Each item's time must be
         // lower than the one before, because the clock counts down. An item whose second has
         // already passed never matches, and it holds back every item after it.
-        if ((birdnumber < info.items.Count) && ((info.items[birdnumber].time) == stimecount) && (ccount == 0))
+        if ((birdnumber < info.items.Count) && ((info.items[birdnumber].time) == stimecount) && (centiseconds == 0))
         {
 			bool capped = false;
 
