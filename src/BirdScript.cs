@@ -110,9 +110,9 @@ public class BirdScript : MonoBehaviour {
                 break;
         }
 
-		// The upper bounds are exclusive, so RandomSize is 0 or 1 and RandomPath is 0 to 5.
+		// The upper bounds are exclusive, so RandomSide is 0 or 1 and RandomPath is 0 to 5.
 		Random = new System.Random ((int)(UnityEngine.Random.value * int.MaxValue));
-		int RandomSize = Random.Next (0, 2);
+		int RandomSide = Random.Next (0, 2);
 		int RandomPath = Random.Next (0, 6);
 		float RandomY = UnityEngine.Random.value;
 
@@ -126,7 +126,7 @@ public class BirdScript : MonoBehaviour {
 		// Side 0 enters from the left and is drawn behind (orders 0 and 1). Side 1 enters from the
 		// right, mirrored and in front (orders 2 and 3). The cap always sits one order above the
 		// body.
-		if (RandomSize == 0) {
+		if (RandomSide == 0) {
 			this.gameObject.GetComponent<SpriteRenderer>().sortingOrder = 0;
 			this.gameObject.transform.FindChild("Cap").GetComponent<SpriteRenderer>().sortingOrder = 1;
 			this.gameObject.transform.position = new Vector3 (MApplication.instance.worldViewArea.xMin - this.gameObject.GetComponent<MSprite>().width * 0.5f, minY + deltaY * RandomY);
@@ -336,7 +336,7 @@ public class BirdScript : MonoBehaviour {
 	/// <summary>
 	/// Feedback for a non-final tap: sound and an explosion with no score.
 	/// </summary>
-	private void simlpeBoom() {
+	private void simpleBoom() {
 		GameObject.Find("birdscreem").GetComponent<MSound>().play();
 		GameObject boom = (GameObject)Instantiate (Resources.Load<GameObject>("SimpleBoom"));
 		boom.GetComponent<MSprite>().scaleX = boom.GetComponent<MSprite>().scaleY = boomScale;
@@ -356,7 +356,7 @@ public class BirdScript : MonoBehaviour {
 			hit();
 		}
 		else {
-			simlpeBoom();
+			simpleBoom();
 		}
      
 	}

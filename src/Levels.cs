@@ -95,8 +95,8 @@ public class Levels : MScene {
                 int star = MApplication.instance.profile.getStars(i * cols + j);
                 // levels counts unlocked levels, so ids below it are playable. With the default of
                 // 1, only level 0 is open.
-                int unlockStars = MApplication.instance.profile.levels;
-                if (i * cols + j < unlockStars)
+                int unlockedLevels = MApplication.instance.profile.levels;
+                if (i * cols + j < unlockedLevels)
                 {
                     btn.SetStars(star);
                     btn.onClick = delegate(MButton target)
@@ -134,9 +134,9 @@ public class Levels : MScene {
 	/// </summary>
 	protected override void OnResize() {
 		base.OnResize();
-		float width = getButton("BackBtn").height*1.1f;
+		float stripHeight = getButton("BackBtn").height*1.1f;
         float tile_w = MApplication.instance.worldViewArea.width / cols;
-        float tile_h = (MApplication.instance.worldViewArea.height - width) / raws;
+        float tile_h = (MApplication.instance.worldViewArea.height - stripHeight) / raws;
 
         for (int i = 0; i < raws; i++)
         {
@@ -145,7 +145,7 @@ public class Levels : MScene {
                 GameObject go = btns[i * cols + j];
                 MButton btn = go.GetComponent(typeof(MButton)) as MButton;
                 btn.x = MApplication.instance.worldViewArea.x + tile_w * (j + 0.5f);
-                btn.y = MApplication.instance.worldViewArea.yMax - width - tile_h * (i + 0.5f);
+                btn.y = MApplication.instance.worldViewArea.yMax - stripHeight - tile_h * (i + 0.5f);
             }
         }
 	}
