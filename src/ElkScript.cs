@@ -38,9 +38,9 @@ public class ElkScript : MonoBehaviour {
 	/// 0.5, so the run takes 1 s. The run ends at xMax itself, not past it.
 	/// </summary>
 	public void RunElk() {
-		float delay = (MApplication.instance.worldViewArea.xMax - this.transform.position.x) / MApplication.instance.worldViewArea.width;
+		float fractionAhead = (MApplication.instance.worldViewArea.xMax - this.transform.position.x) / MApplication.instance.worldViewArea.width;
 		this.gameObject.GetComponent<Animator>().SetInteger("State", 1);
-		iTween.MoveTo (this.gameObject, iTween.Hash ("x", MApplication.instance.worldViewArea.xMax, "time", 2 * delay, "easetype", iTween.EaseType.linear,
+		iTween.MoveTo (this.gameObject, iTween.Hash ("x", MApplication.instance.worldViewArea.xMax, "time", 2 * fractionAhead, "easetype", iTween.EaseType.linear,
 		                                             "oncomplete", "DestroyMe",
 		                                             "oncompletetarget", this.gameObject));
 	}
